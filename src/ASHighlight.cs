@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Spawns scaled copies of each target using the highlight material.
+/// </summary>
+public class ASHighlight : MonoBehaviour {
+	public GameObject[] prefabHighlight;
+	public Material highlightMaterial;
+	public bool active;
+	public float seconds = 0.1f;
+
+	void Start () {
+		if(active) {
+			StartCoroutine(ActiveObject(seconds));
+		}
+	}
+
+	IEnumerator ActiveObject (float sec) {
+		yield return new WaitForSeconds(sec);
+
+			
+		if(prefabHighlight.Length != 0) {
+			for(int i = 0; i < prefabHighlight.Length; i++) {
+				// Each copy goes at its source's position and rotation.
+				Vector3 spawn = new Vector3(prefabHighlight[i].transform.position.x, prefabHighlight[i].transform.position.y, prefabHighlight[i].transform.position.z);
+
+				GameObject ObjectiveHighlight = prefabHighlight[i];
+				ObjectiveHighlight = (GameObject)Instantiate(prefabHighlight[i], spawn, prefabHighlight[i].transform.rotation);
+
+				// removes the (Clone) from Instantiates
+				ObjectiveHighlight.name = prefabHighlight[i].name;
+
+				// scale up
+				ObjectiveHighlight.transform.localScale += new Vector3(0.05f, 0.05f, 0.05f);
+				
+				// assign highlight shader
+				ObjectiveHighlight.GetComponent<Renderer>().material = highlightMaterial;
+				// Together with the loop increment, this skips every other entry: indices 0, 2, 4
+				// are highlighted.
+				i++;
+			}
+		}
+	}
+
+	public void Run () {
+		StartCoroutine(ActiveObject(seconds));
+	}
+}

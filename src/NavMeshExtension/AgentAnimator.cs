@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace NavMeshExtension
+{
+    public class AgentAnimator : MonoBehaviour
+    {
+        NavMeshAgent nAgent;
+        public Animator animator; 
+
+        // Use this for initialization
+        void Start()
+        {
+            nAgent = GetComponent<NavMeshAgent>();
+        }
+
+        void OnAnimatorMove()
+        {
+            float speed = 0;
+            float direction = 0;
+
+            speed = nAgent.velocity.magnitude;
+            Vector3 localDesired = Quaternion.Inverse(transform.rotation) * nAgent.desiredVelocity;
+            // Degrees from the facing to the desired velocity; local (1,0,1) gives 45, positive
+            // meaning right.
+            direction = Mathf.Atan2(localDesired.x, localDesired.z) * 180 / 3.14159f;
+
+
+            animator.SetFloat("Speed", speed);
+            // Direction is damped over 0.15 seconds, Speed is not.
+            animator.SetFloat("Direction", direction, 0.15f, Time.deltaTime);
+
+        }
+        public bool Shoot;
+
+    }
+}
