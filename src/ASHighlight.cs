@@ -37,9 +37,6 @@ public class ASHighlight : MonoBehaviour {
 				
 				// assign highlight shader
 				ObjectiveHighlight.GetComponent<Renderer>().material = highlightMaterial;
-				// Together with the loop increment, this skips every other entry: indices 0, 2, 4
-				// are highlighted.
-				i++;
 			}
 		}
 	}

@@ -28,9 +28,9 @@ public class ASParticle : MonoBehaviour {
 		yield return new WaitForSeconds(seconds);
 			ParticleSystem emitter = prefab.GetComponent<ParticleSystem>();
 			if(refer != null) {
-				// Unlike the other scripts, this passes when either the player or the clone is off
-				// the trigger.
-				if(refer.GetComponent<TriggerTracker>().PlayerOn == false || refer.GetComponent<TriggerTracker>().CloneOn == false) {
+				// As in the other scripts, this passes only when neither the player nor the clone is
+				// on the trigger.
+				if(refer.GetComponent<TriggerTracker>().PlayerOn == false && refer.GetComponent<TriggerTracker>().CloneOn == false) {
 					if(stopParticle == true) {
 						emitter.Stop();
 					} else {

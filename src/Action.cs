@@ -57,6 +57,11 @@ public class Action : MonoBehaviour {
                             ActivateActions(false);
                         }
                     }
+                    else
+                    {
+                        // Still waiting: the flags are written only once the wait is served.
+                        return;
+                    }
                 }
 				if(other.tag=="PlayerClone")
 					GetComponent<TriggerTracker>().CloneOn=true;

@@ -18,6 +18,7 @@ public class CloneTrigger : MonoBehaviour {
     {
         pSpell = FindObjectOfType<PhantomSpell>();
         animobject = GetComponentInChildren<Animator>();
+        StartCoroutine(CloneLife(seconds));
         if (setPositions.Count > 0)
         {
             StartCoroutine(walkTheClone());
