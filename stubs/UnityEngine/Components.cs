@@ -205,7 +205,8 @@ namespace UnityEngine
         public Vector3 desiredVelocity { get { return stopped ? Vector3.zero : velocity; } }
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0; } }
 
-        public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
+        /// <summary>The ground is flat: the agent keeps its own height.</summary>
+        public bool SetDestination(Vector3 target) { destination = new Vector3(target.x, transform.position.y, target.z); hasPath = true; return true; }
         public void Stop() { stopped = true; velocity = Vector3.zero; }
         public void Resume() { stopped = false; }
         public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasPath = false; velocity = Vector3.zero; return true; }
