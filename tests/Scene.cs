@@ -106,6 +106,19 @@ public abstract class Scene
         return gm;
     }
 
+    /// <summary>A linked target that plays a sound each time it runs; its source counts the runs.</summary>
+    protected static AudioSource Sound(float seconds = 0.1f)
+    {
+        ASSound sound = Make("Sound").AddComponent<ASSound>();
+        sound.sfx = new AudioClip("beep");
+        sound.seconds = seconds;
+        return sound.GetComponent<AudioSource>();
+    }
+
+    protected static GameObject Body(string tag, float x) { GameObject b = Make(tag, x, 0, 0, null, tag); Box(b); return b; }
+
+    protected static TriggerTracker Tracker() { return Make("Sender").AddComponent<TriggerTracker>(); }
+
     protected static Camera MainCamera()
     {
         Camera cam = Make("Main Camera", 0, 10, 0, null, "MainCamera").AddComponent<Camera>();
