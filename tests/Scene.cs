@@ -119,6 +119,32 @@ public abstract class Scene
 
     protected static TriggerTracker Tracker() { return Make("Sender").AddComponent<TriggerTracker>(); }
 
+    protected static ObjectInteractive Interactive(ObjectInteractive.ItemType type, string key = "")
+    {
+        GameObject go = Make("Lever");
+        Box(go, 4, true);
+        ObjectInteractive o = go.AddComponent<ObjectInteractive>();
+        o.itemType = type;
+        o.key = key;
+        o.waitTime = 1;
+        o.Item = Make("Model", 0, 0, 0, go.transform);
+        o.Item.AddComponent<Renderer>();
+        o.ObjectHighlighter = Make("Highlighter").AddComponent<HighlightedObject>();
+        return o;
+    }
+
+    /// <summary>Starts carrying a gem with the given key, as a Carry object's ASCarry does.</summary>
+    protected static ASCarry Carry(string key)
+    {
+        GameObject crate = Make("Crate", 5);
+        crate.AddComponent<ObjectInteractive>().key = key;
+        ASCarry carry = crate.AddComponent<ASCarry>();
+        carry.CarryObj = Make("Gem", 5);
+        Engine.Step(Engine.FrameTime);
+        carry.Run();
+        return carry;
+    }
+
     protected static Camera MainCamera()
     {
         Camera cam = Make("Main Camera", 0, 10, 0, null, "MainCamera").AddComponent<Camera>();
