@@ -115,7 +115,7 @@ public abstract class Scene
         return sound.GetComponent<AudioSource>();
     }
 
-    protected static GameObject Body(string tag, float x) { GameObject b = Make(tag, x, 0, 0, null, tag); Box(b); return b; }
+    protected static GameObject Body(string tag, float x) { GameObject b = Make(tag, x, 0, 0, null, tag); Box(b, 1, true); return b; }
 
     protected static TriggerTracker Tracker() { return Make("Sender").AddComponent<TriggerTracker>(); }
 
