@@ -157,6 +157,14 @@ public class ScriptTests : Scene
         }
     }
 
+    static GameObject State(out AudioSource sound)
+    {
+        GameObject state = Make("State");
+        sound = Sound();
+        Link(state.AddComponent<Action>(), sound.gameObject, Trigger.ActionTypes.sound);
+        return state;
+    }
+
     [Fact]
     public void ConditionsFireOnStateWhenAllAreTrueAndOffStateOtherwise()
     {
@@ -164,11 +172,8 @@ public class ScriptTests : Scene
         ASConditionalSender a = Make("A").AddComponent<ASConditionalSender>(), b = Make("B").AddComponent<ASConditionalSender>();
         listener.condition = new bool[2];
         listener.prefab = new[] { a.gameObject, b.gameObject };
-        AudioSource on = Sound(), off = Sound();
-        listener.onState = Make("On");
-        Link(listener.onState.AddComponent<Action>(), on.gameObject, Trigger.ActionTypes.sound);
-        listener.offState = Make("Off");
-        Link(listener.offState.AddComponent<Action>(), off.gameObject, Trigger.ActionTypes.sound);
+        listener.onState = State(out AudioSource on);
+        listener.offState = State(out AudioSource off);
         foreach (ASConditionalSender s in new[] { a, b }) s.prefab = listener.gameObject;
         Action plate = Make("Plate").AddComponent<Action>();
         Link(plate, a.gameObject, Trigger.ActionTypes.conditionOn);
@@ -186,11 +191,8 @@ public class ScriptTests : Scene
         ASSequenceListener listener = Make("Listener").AddComponent<ASSequenceListener>();
         ASSequenceSender a = Make("A").AddComponent<ASSequenceSender>(), b = Make("B").AddComponent<ASSequenceSender>();
         listener.prefab = new[] { a.gameObject, b.gameObject };
-        AudioSource on = Sound(), off = Sound();
-        listener.onState = Make("On");
-        Link(listener.onState.AddComponent<Action>(), on.gameObject, Trigger.ActionTypes.sound);
-        listener.offState = Make("Off");
-        Link(listener.offState.AddComponent<Action>(), off.gameObject, Trigger.ActionTypes.sound);
+        listener.onState = State(out AudioSource on);
+        listener.offState = State(out AudioSource off);
         foreach (ASSequenceSender s in new[] { a, b }) s.prefab = listener.gameObject;
         foreach (ASSequenceSender s in new[] { b, a, a, b })
         {
