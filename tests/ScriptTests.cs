@@ -194,9 +194,12 @@ public class ScriptTests : Scene
         listener.onState = State(out AudioSource on);
         listener.offState = State(out AudioSource off);
         foreach (ASSequenceSender s in new[] { a, b }) s.prefab = listener.gameObject;
+        Action plate = Make("Plate").AddComponent<Action>();
+        Trigger link = Link(plate, null, Trigger.ActionTypes.sequence);
         foreach (ASSequenceSender s in new[] { b, a, a, b })
         {
-            s.Run(true);
+            link.actionObject = s.gameObject;
+            plate.ActivateActions(false);
             Engine.Run(0.2f);
         }
         Assert.Single(off.played);
