@@ -76,7 +76,6 @@ namespace UnityEngine
         public Color startColor = Color.white, endColor = Color.white;
         public int positionCount { get { return positions.Length; } set { Array.Resize(ref positions, value); } }
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-        public Vector3 GetPosition(int index) { return positions[index]; }
     }
 
     public class Camera : Behaviour
@@ -178,7 +177,6 @@ namespace UnityEngine
     public class NavMeshPath
     {
         public Vector3[] corners = new Vector3[0];
-        public NavMeshPathStatus status;
     }
 
     public static class NavMesh
@@ -188,7 +186,6 @@ namespace UnityEngine
         public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
         {
             path.corners = new[] { sourcePosition, targetPosition };
-            path.status = NavMeshPathStatus.PathComplete;
             return true;
         }
     }
