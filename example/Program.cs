@@ -96,7 +96,7 @@ static class Program
         message.itemdesc = new[] { "The door is open.", "The exit lies east." };
         message.waitTime = 1;
         message.Item = post.transform.GetChild(0).gameObject;
-        message.ObjectHighlighter = post.AddComponent<HighlightedObject>();
+        message.ObjectHighlighter = Make("Highlighter", 0, 0).AddComponent<HighlightedObject>();
         NextLevel exit = Make("Exit", 20, 0).AddComponent<NextLevel>();
         Box(exit.gameObject, new Vector3(2, 2, 2), true);
         exit.Level = "Level2";
