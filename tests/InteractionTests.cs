@@ -72,6 +72,7 @@ public class InteractionTests : Scene
     public void CarrySignIsPickupWithEmptyHandsAndLockedWhenTheyAreFull()
     {
         GameManager gm = Manager();
+        MainCamera();
         AgentController player = Player(9);
         ObjectInteractive box = Interactive(ObjectInteractive.ItemType.Carry);
         Engine.Step(Engine.FrameTime);
@@ -84,6 +85,15 @@ public class InteractionTests : Scene
         player.transform.position = Vector3.zero;
         Engine.Run(0.1f);
         Assert.Same(gm.MatLocked, GameObject.Find("Sign(Clone)").GetComponentInChildren<Renderer>().material);
+        Engine.Click(0, 0);
+        Engine.Run(0.2f);
+        Assert.NotNull(GameObject.Find("Sign(Clone)"));
+        player.transform.position = new Vector3(9, 0, 0);
+        Engine.Run(0.2f);
+        Assert.Equal(0, box.ObjectHighlighter.transform.childCount);
+        player.transform.position = Vector3.zero;
+        Engine.Run(0.1f);
+        Assert.NotNull(GameObject.Find("Sign(Clone)"));
     }
 
     [Fact]
