@@ -34,6 +34,7 @@ public class AIPathing : MonoBehaviour {
 
 	public bool WaitifCornered;
 	bool Wait;
+	Transform arrivedAt;
 	public bool PlayerFound;
 	public int pathcount;
 
@@ -181,9 +182,10 @@ public class AIPathing : MonoBehaviour {
             {
                 if (WaitifCornered) 
 				{Wait = true;}
-				// A priority target fires its own Action before the next spot is chosen.
-				if(Target.GetComponent<PositionChoice>().Priority==true)
+				// A priority target fires its own Action once on arrival, before the next spot is chosen.
+				if(Target.GetComponent<PositionChoice>().Priority==true && arrivedAt!=Target)
 				{StartCoroutine(WaitAction(true));}
+				arrivedAt=Target;
 
 					findOpenSpot();
             }

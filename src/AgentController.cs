@@ -37,8 +37,8 @@ public class AgentController : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0) && WalkingAllowed)
         {
-            // Clicks over UI never move the agent.
-            if (!EventSystem.current.IsPointerOverGameObject(0))
+            // Clicks (pointer -1) and touches (pointer 0) over UI never move the agent.
+            if (!EventSystem.current.IsPointerOverGameObject() && !EventSystem.current.IsPointerOverGameObject(0))
             {
                  RaycastHit hit;
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);

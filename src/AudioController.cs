@@ -13,7 +13,7 @@ public class AudioController : MonoBehaviour {
         // instance remains.
         DontDestroyOnLoad(transform.gameObject);
         if (FindObjectsOfType(GetType()).Length > 1)
-            Destroy(gameObject);
+            DestroyImmediate(gameObject);
 	}
 	
     public void playSFX(int i)

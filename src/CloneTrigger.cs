@@ -44,7 +44,7 @@ public class CloneTrigger : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Enemy")
+        if (other.tag == "Enemy" && !iGotHit)
         {
             iGotHit = true;
             pSpell.cloneGotHit();
@@ -78,7 +78,7 @@ public class CloneTrigger : MonoBehaviour {
 					i += Time.deltaTime * irate;
 					if (setPositions.Count > count) {
 						CloneParent.transform.position = Vector3.Lerp (setPosition, setPositions [count], i);
-						Vector3 direction = (setPosition - setPositions [count]).normalized;
+						Vector3 direction = (setPositions [count] - setPosition).normalized;
 						// Only the final leg uses the 2-unit box around its start point in x and y
 						// to switch the clone to Idle.
 						if ((count + 1) != setPositions.Count) {

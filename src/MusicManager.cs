@@ -23,7 +23,8 @@ public class MusicManager : MonoBehaviour {
 		// why music does not restart on a new scene.
 		if(FindObjectsOfType(GetType()).Length > 1)
 		{
-			Destroy(gameObject);
+			DestroyImmediate(gameObject);
+			return;
 		}
 
 		if (GameObject.Find ("AudioManager")) {

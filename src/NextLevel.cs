@@ -21,7 +21,7 @@ public class NextLevel : MonoBehaviour {
     }
     /// <summary>
     /// Moves the player to Level and saves progress. Reaching a higher world resets the saved level
-    /// to 0, so within the same world the level only ever goes up.
+    /// to 0, so within the same world the level only ever goes up; an earlier world leaves it.
     /// </summary>
     public void OnTriggerStay(Collider other)
     {
@@ -37,7 +37,7 @@ public class NextLevel : MonoBehaviour {
                 PlayerPrefs.SetInt("levelUnlocked", 0);
                 Debug.Log("setting world new unlock");
             
-            }else{
+            }else if (myWorld == World){
             // lets just double check our level position
             if (myLevel <= levelnum)
             {

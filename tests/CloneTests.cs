@@ -32,6 +32,7 @@ public class CloneTests : Scene
         clone.setPositions.Add(new Vector3(4, 0, 0));
         Engine.Run(2.2f);
         Assert.Equal(new Vector3(4, 0, 0), clone.CloneParent.transform.position);
+        Assert.True((clone.CloneParent.transform.rotation * Vector3.forward).x > 0.9f);
         Engine.Run(2.9f);
         Assert.Contains("spinOut", clone.GetComponent<Animator>().played);
         Engine.Run(0.2f);

@@ -36,7 +36,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void WithinTheSameWorldTheSavedLevelOnlyGoesUp()
+    public void WithinTheSameWorldTheSavedLevelOnlyGoesUpAndAnEarlierWorldLeavesIt()
     {
         NextLevel exit = Exit();
         Collider player = Body("Player", 9).GetComponent<Collider>();
@@ -46,6 +46,10 @@ public class LevelTests : Scene
         PlayerPrefs.SetInt("levelUnlocked", 7);
         exit.OnTriggerStay(player);
         Assert.Equal(7, PlayerPrefs.GetInt("levelUnlocked"));
+        PlayerPrefs.SetInt("worldUnlocked", 3);
+        PlayerPrefs.SetInt("levelUnlocked", 1);
+        exit.OnTriggerStay(player);
+        Assert.Equal(1, PlayerPrefs.GetInt("levelUnlocked"));
     }
 
     [Fact]

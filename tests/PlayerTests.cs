@@ -106,6 +106,7 @@ public class PlayerTests : Scene
         w[1].Choice = new[] { w[2].gameObject, w[3].gameObject };
         w[2].Occupied = true;
         w[3].Priority = true;
+        w[3].Choice = new[] { w[2].gameObject };
         AudioSource sound = Sound();
         Link(w[3].gameObject.AddComponent<Action>(), sound.gameObject, Trigger.ActionTypes.sound);
         Engine.Run(2);

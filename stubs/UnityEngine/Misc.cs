@@ -116,9 +116,9 @@ namespace UnityEngine.EventSystems
     public class EventSystem
     {
         public static readonly EventSystem current = new EventSystem();
-        /// <summary>Set by the host: whether the pointer is over a UI element.</summary>
+        /// <summary>Set by the host: whether the mouse pointer (id -1) is over a UI element.</summary>
         public bool pointerOverUI;
-        public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
+        public bool IsPointerOverGameObject(int pointerId = -1) { return pointerOverUI && pointerId == -1; }
     }
 }
 

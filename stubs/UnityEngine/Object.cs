@@ -32,6 +32,7 @@ namespace UnityEngine
             return Cloner.Clone(original, position, rotation);
         }
         public static void Destroy(Object obj) { Engine.Doom(obj); }
+        public static void DestroyImmediate(Object obj) { Engine.Doom(obj); Engine.Remove(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
