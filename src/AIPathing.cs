@@ -218,8 +218,6 @@ public class AIPathing : MonoBehaviour {
 	}
 	void ParticleSpawn()
 	{
-		Vector3 pos = new Vector3(SpawnedLocation.position.x,SpawnedLocation.position.y,SpawnedLocation.position.z);
-		GameObject obj = ActionPrefab;
-		obj = (GameObject)Instantiate(ActionPrefab,pos,SpawnedLocation.rotation);
+		Instantiate(ActionPrefab,SpawnedLocation.position,SpawnedLocation.rotation);
 	}
 }

@@ -43,10 +43,7 @@ public class ASCarry : MonoBehaviour {
 	IEnumerator CarryObject () {
 		playerRef.GetComponent<AgentController>().CarryingItem = true;
 
-		Vector3 spawn = new Vector3(spawnlocation.position.x, spawnlocation.position.y, spawnlocation.position.z);
-
-		GameObject Bubble = GMRefBubbleObj.GetComponent<GameManager>().BubbleCarrier;
-		Bubble = (GameObject)Instantiate(GMRefBubbleObj.GetComponent<GameManager>().BubbleCarrier, spawn, spawnlocation.rotation);
+		GameObject Bubble = (GameObject)Instantiate(GMRefBubbleObj.GetComponent<GameManager>().BubbleCarrier, spawnlocation.position, spawnlocation.rotation);
 		Bubble.GetComponent<SmoothFollow>().Target = playerRef;
 		Bubble.GetComponent<Catenary>().T1 = playerHook;
 		// Both catenary ends start at zero alpha and fade in below.
@@ -59,7 +56,7 @@ public class ASCarry : MonoBehaviour {
 		// store quest key from prefab instance
 		if (GetComponent<ObjectInteractive>().key != string.Empty) {
 			playerRef.GetChild(0).GetComponent<BubbleKey>().bubkey = GetComponent<ObjectInteractive>().key;
-			playerRef.GetChild(0).GetComponent<BubbleKey>().refBub = Bubble.gameObject;
+			playerRef.GetChild(0).GetComponent<BubbleKey>().refBub = Bubble;
 		}
 
 		// 42 steps of 0.025 bring alpha from 0 to 1.05 over about 2.1 seconds.

@@ -24,10 +24,7 @@ public class ASHighlight : MonoBehaviour {
 		if(prefabHighlight.Length != 0) {
 			for(int i = 0; i < prefabHighlight.Length; i++) {
 				// Each copy goes at its source's position and rotation.
-				Vector3 spawn = new Vector3(prefabHighlight[i].transform.position.x, prefabHighlight[i].transform.position.y, prefabHighlight[i].transform.position.z);
-
-				GameObject ObjectiveHighlight = prefabHighlight[i];
-				ObjectiveHighlight = (GameObject)Instantiate(prefabHighlight[i], spawn, prefabHighlight[i].transform.rotation);
+				GameObject ObjectiveHighlight = (GameObject)Instantiate(prefabHighlight[i], prefabHighlight[i].transform.position, prefabHighlight[i].transform.rotation);
 
 				// removes the (Clone) from Instantiates
 				ObjectiveHighlight.name = prefabHighlight[i].name;

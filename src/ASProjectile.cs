@@ -45,9 +45,7 @@ public class ASProjectile : MonoBehaviour  {
 	}
 
 	void projectile () {
-		Vector3 spawn = new Vector3(spawnlocation.position.x, spawnlocation.position.y, spawnlocation.position.z);
-		GameObject Proj = Projectile;
-		Proj = (GameObject)Instantiate(Projectile, spawn, spawnlocation.rotation);
+		Instantiate(Projectile, spawnlocation.position, spawnlocation.rotation);
 		ObjectAlert.SetActive(false);
 	}
 

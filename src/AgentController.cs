@@ -23,7 +23,7 @@ public class AgentController : MonoBehaviour
     
         if (!pointerObj)
         {
-            pointerObj = (GameObject)(Instantiate(pointer, transform.position, Quaternion.identity));
+            pointerObj = (GameObject)Instantiate(pointer, transform.position, Quaternion.identity);
         }
 
 		agent = GetComponent<NavMeshAgent>();

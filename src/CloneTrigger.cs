@@ -137,8 +137,7 @@ public class CloneTrigger : MonoBehaviour {
     private void removeClone()
     {
         // this one will run on its own 
-        GameObject clonefxPrefab = OnHitParticlePrefab;
-        clonefxPrefab = Instantiate(OnHitParticlePrefab, transform.position, transform.rotation) as GameObject;
+        Instantiate(OnHitParticlePrefab, transform.position, transform.rotation);
         animobject = GetComponentInChildren<Animator>();
         animobject.Play("spinOut");
         GetComponent<ASAnimation>().Run();

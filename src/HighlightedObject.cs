@@ -9,9 +9,7 @@ public class HighlightedObject : MonoBehaviour {
 	/// are removed so it cannot be touched or counted as an item.
 	/// </summary>
 	public void HighlightClone(GameObject ObjectFound){
-        Vector3 positionX = new Vector3(ObjectFound.transform.position.x, ObjectFound.transform.position.y, ObjectFound.transform.position.z);
-        GameObject clone = ObjectFound;
-        clone = Instantiate(ObjectFound, positionX, ObjectFound.transform.rotation) as GameObject;
+        GameObject clone = Instantiate(ObjectFound, ObjectFound.transform.position, ObjectFound.transform.rotation) as GameObject;
         clone.name = ObjectFound.name;
         Destroy(clone.GetComponent<Collider>());
        Destroy (clone.GetComponent<ObjectItem>());
@@ -31,7 +29,7 @@ public class HighlightedObject : MonoBehaviour {
 	public void RemoveClone(GameObject ObjectFound){
 		foreach (Transform ObjectChild in transform ){
 			if (ObjectFound.name == ObjectChild.name){
-				Destroy(ObjectChild.transform.gameObject);
+				Destroy(ObjectChild.gameObject);
 			}
 		}
 	}
@@ -39,7 +37,7 @@ public class HighlightedObject : MonoBehaviour {
 	public void RemoveAllClones(){
 		foreach (Transform ObjectChild in transform ){
 
-				Destroy(ObjectChild.transform.gameObject);
+				Destroy(ObjectChild.gameObject);
 
 		}
 	}

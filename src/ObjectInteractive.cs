@@ -46,7 +46,7 @@ public class ObjectInteractive : MonoBehaviour {
         // be set as the sign spot.
         if (Ovector.x == 0 && Ovector.y ==0  && Ovector.z == 0){
 
-            Ovector = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            Ovector = transform.position;
         }
       
         if (GMRefIntObj == null)
@@ -185,10 +185,7 @@ public class ObjectInteractive : MonoBehaviour {
     {
        
 
-        Vector3 positionX = Ovector;
-        GameObject clone = GMRefIntObj.GetComponent<GameManager>().InteractiveSign;
-
-		clone = Instantiate(GMRefIntObj.GetComponent<GameManager>().InteractiveSign, positionX, Quaternion.identity) as GameObject;
+		GameObject clone = Instantiate(GMRefIntObj.GetComponent<GameManager>().InteractiveSign, Ovector, Quaternion.identity) as GameObject;
         
 			clone.GetComponentInChildren<TouchAction> ().refGO = gameObject;
 			string myType = itemType.ToString ();

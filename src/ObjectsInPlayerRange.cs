@@ -41,8 +41,7 @@ public class ObjectsInPlayerRange : MonoBehaviour
     {
         if (other.tag == "Item")
         {
-            GameObject target = other.gameObject;
-            targets.Remove(target);
+            targets.Remove(other.gameObject);
             ClearItems();
         }
 
@@ -68,8 +67,7 @@ public class ObjectsInPlayerRange : MonoBehaviour
         
 
        GetComponentInChildren<Renderer>().material.SetColor("_MainColor", Color.black);
-        GameObject cloneHitfxPrefab = HitFXPrefab;
-        cloneHitfxPrefab = Instantiate(HitFXPrefab, transform.position, transform.rotation) as GameObject;
+        Instantiate(HitFXPrefab, transform.position, transform.rotation);
         StartCoroutine(hitPhase());
     }
     /// <summary>
@@ -80,8 +78,7 @@ public class ObjectsInPlayerRange : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         GetComponentInChildren<Renderer>().enabled = false;
         yield return new WaitForSeconds(1.2f);
-        GameObject cloneresFX = RespawnFXPrefab;
-        cloneresFX = Instantiate(RespawnFXPrefab, resetSpawn.transform.position, resetSpawn.transform.rotation) as GameObject;
+        Instantiate(RespawnFXPrefab, resetSpawn.position, resetSpawn.rotation);
         // after 2 seconds perform this block of code
         // First, make sure that we back to walking
         yield return new WaitForSeconds(0.5f);

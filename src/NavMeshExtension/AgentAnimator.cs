@@ -15,14 +15,11 @@ namespace NavMeshExtension
 
         void OnAnimatorMove()
         {
-            float speed = 0;
-            float direction = 0;
-
-            speed = nAgent.velocity.magnitude;
+            float speed = nAgent.velocity.magnitude;
             Vector3 localDesired = Quaternion.Inverse(transform.rotation) * nAgent.desiredVelocity;
             // Degrees from the facing to the desired velocity; local (1,0,1) gives 45, positive
             // meaning right.
-            direction = Mathf.Atan2(localDesired.x, localDesired.z) * 180 / 3.14159f;
+            float direction = Mathf.Atan2(localDesired.x, localDesired.z) * 180 / 3.14159f;
 
 
             animator.SetFloat("Speed", speed);
