@@ -83,7 +83,7 @@ public class AIPathing : MonoBehaviour {
 		if(Target.GetComponent<PositionChoice>().Choice.Length>0)
 		{
 	
-		List<GameObject> optionsa = new List<GameObject>();
+		List<GameObject> options = new List<GameObject>();
 		
         for (int j = 0; j < Paths[pathcount].GetComponent<PositionChoice>().Choice.Length; j++)
         {
@@ -96,11 +96,11 @@ public class AIPathing : MonoBehaviour {
 				prior = go;
 				continue;
             }
-            optionsa.Add(go);
+            options.Add(go);
         }
-        if (optionsa.Count > 0)
+        if (options.Count > 0)
         {
-            GameObject selected = optionsa[Random.Range(0, optionsa.Count)];
+            GameObject selected = options[Random.Range(0, options.Count)];
                 Target = selected.transform;
             pathcount = selected.GetComponent<PositionChoice>().myValue;
             Wait = true;

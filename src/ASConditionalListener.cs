@@ -20,21 +20,21 @@ public class ASConditionalListener : MonoBehaviour {
 	/// a time.
 	/// </summary>
 	public void Run(bool state, GameObject go) {
-		int j = 0, i = 0;
+		int met = 0, flipped = 0;
 
 		for(int k = 0; k < condition.Length; k++) {
-			if(condition[k] != state && prefab[k] == go && i < 1) {
+			if(condition[k] != state && prefab[k] == go && flipped < 1) {
 				condition[k] = state;
-				i++;
+				flipped++;
 			}
 			if(condition[k] == true)
-				j++;
+				met++;
 		}
 		
 		// An empty condition array counts as all met.
-		if(j == condition.Length) {
+		if(met == condition.Length) {
 			onState.GetComponent<Action>().ActivateActions (false);
-		} else if(j < condition.Length && offState != null) {
+		} else if(met < condition.Length && offState != null) {
 			offState.GetComponent<Action>().ActivateActions (false);
 		}
 	}

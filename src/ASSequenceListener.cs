@@ -19,8 +19,7 @@ public class ASSequenceListener : MonoBehaviour {
 
 	public void Run(bool state, GameObject go) {
 
-        int k = 0;
-        int i = 0;
+        int matched = 0;
 
         // Every call is recorded, whatever its state.
         sequenced.Add (go);
@@ -29,24 +28,22 @@ public class ASSequenceListener : MonoBehaviour {
             // happen.
             if(sequenced.Count == prefab.Length) {
                  Debug.Log (" sequence matches the length of prefabs");
-               foreach (GameObject j in sequenced) {
-                    // i counts matches at the same positions, so any wrong position fails the
+               foreach (GameObject sender in sequenced) {
+                    // matched counts matches at the same positions, so any wrong position fails the
                     // sequence.
-                    if (j == prefab [i] ) {
-                        i++;
+                    if (sender == prefab [matched] ) {
+                        matched++;
                 
                   } 
-
-                    k++;
 
                 }
             
                 // A full match does not clear the record.
-                if(i == prefab.Length) {
+                if(matched == prefab.Length) {
                     onState.GetComponent<Action>().ActivateActions (false);
                     Debug.Log (" sequence matched. good to go");
                 
-                } else if(i < prefab.Length) {
+                } else if(matched < prefab.Length) {
                     Debug.Log ("clear out sequence recording");
                     // A failed sequence is cleared so entry can start over.
                     sequenced.Clear();

@@ -13,7 +13,7 @@ public class ASSound : MonoBehaviour {
 	public float seconds = 0.1f;
 	public float VolumeLevel = 1;
 	public bool active;
-	int rando;
+	int randomIndex;
 
 	void Start () {
 		_audio = GetComponent<AudioSource>();
@@ -36,10 +36,10 @@ public class ASSound : MonoBehaviour {
 
 	IEnumerator playAudio (float sec) {
 		// Picked before the wait; with an empty list it is 0 and goes unused.
-		rando = Random.Range(0, listsfx.Length);
+		randomIndex = Random.Range(0, listsfx.Length);
 		yield return new WaitForSeconds(sec);
 		if(listsfx.Length > 0) {
-			_audio.PlayOneShot(listsfx[rando], VolumeLevel);
+			_audio.PlayOneShot(listsfx[randomIndex], VolumeLevel);
 		} else {
 			if(loop == false) {
 				_audio.PlayOneShot(sfx, VolumeLevel);

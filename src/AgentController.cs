@@ -60,7 +60,7 @@ public class AgentController : MonoBehaviour
                     }
                     pointerObj.GetComponentInChildren<Renderer>().enabled = true;
                     path = NavMeshExtension.PortalManager.GetPath(this.transform.position, pointerObj.transform.position);
-                    StartCoroutine(GoToDestination2(pointerObj.transform.position));
+                    StartCoroutine(GoToDestination(pointerObj.transform.position));
                     
                     
                 }
@@ -120,7 +120,7 @@ public class AgentController : MonoBehaviour
 
     }
     public bool WalkingAllowed;
-    IEnumerator GoToDestination2(Vector3 hit)
+    IEnumerator GoToDestination(Vector3 hit)
     {
         // The destination is set at the end of the click's frame.
         yield return new WaitForEndOfFrame();

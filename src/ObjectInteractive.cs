@@ -9,6 +9,9 @@ public class ObjectInteractive : MonoBehaviour {
 	public GameObject GMRefIntObj;
 	public HighlightedObject ObjectHighlighter;
 	public GameObject Item;
+    /// <summary>
+    /// A Vector3 of all zeroes means "use the object's own position" for the sign.
+    /// </summary>
     public Vector3 Ovector;
     public string naming;
 	[Multiline]
@@ -28,9 +31,6 @@ public class ObjectInteractive : MonoBehaviour {
     private GameObject player;
 
 
-    /// <summary>
-    /// A Vector3 of all zeroes means "use the object's own position" for the sign.
-    /// </summary>
     static Dictionary<string, int> ei;
 
     public ObjectInteractive(string newName, string[] newItemdesc,string newKey,ItemType newType) { // constructor
