@@ -59,7 +59,6 @@ public class CloneTrigger : MonoBehaviour {
     IEnumerator walkTheClone()
     {
         yield return new WaitForSeconds(1.0f);
-        Vector3 zeroVector = new Vector3(0,0,0);
         float damping = 5.0f;
         int count = 0;
         // Starts at 1 so the Run animation plays until a leg sets a real distance.
@@ -107,7 +106,7 @@ public class CloneTrigger : MonoBehaviour {
 						// Flattened so the clone only turns about the vertical axis; a zero
 						// direction is skipped because LookRotation needs a non-zero vector.
 						direction.y = 0;
-						if (!direction.Equals(zeroVector)) {
+						if (!direction.Equals(Vector3.zero)) {
 							
 							Quaternion LookRotate = Quaternion.LookRotation (direction);
 							CloneParent.transform.rotation = Quaternion.Slerp (CloneParent.transform.rotation, LookRotate, Time.deltaTime * damping);

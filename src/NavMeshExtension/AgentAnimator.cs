@@ -19,7 +19,7 @@ namespace NavMeshExtension
             Vector3 localDesired = Quaternion.Inverse(transform.rotation) * nAgent.desiredVelocity;
             // Degrees from the facing to the desired velocity; local (1,0,1) gives 45, positive
             // meaning right.
-            float direction = Mathf.Atan2(localDesired.x, localDesired.z) * 180 / 3.14159f;
+            float direction = Mathf.Atan2(localDesired.x, localDesired.z) * 180 / Mathf.PI;
 
 
             animator.SetFloat("Speed", speed);
